@@ -150,10 +150,10 @@ public class Item : MonoBehaviour, IPointerClickHandler
         isDestory = true;
 
         // 特殊 随机性
-        if (this.itemType == MyDef.ItemType.a0XinJiDan)
+        if (this.itemType == MyDef.ItemType.a1Rock)
         {
 
-            // a0XinJiDan turns into one of four random types instead of one fixed next stage.
+            // The rock turns into one of four random types instead of one fixed next stage.
             int pt = GarbeRix.GetRandPersonalityType(arr);
 
             Instantiate<GameObject>(myData.itemPrefabAll[arrType[pt]], transform.position, Quaternion.identity);

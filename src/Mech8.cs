@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using MyDefine;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static MyDefine.MyDef;
+using static MyDef;
 
 /// <summary>
 /// Takes one item at a time from those inside its trigger, pulls it to its own position, then pays
@@ -79,7 +78,7 @@ public class Mech8 : MonoBehaviour
                     // gives 0 and no diamond bar.
                     int targetDiamond = (int)(myData.targetDiamond(item) * 2);
     
-                    Item_Bean itemBean = myDef.ItemBeanDict[item.itemType];
+                    ItemBean itemBean = myDef.ItemBeanDict[item.itemType];
 
                     if (targetMoney > 0)
                     {

@@ -84,6 +84,16 @@ public class MyDef
         m8LiuD = 7,
     }
 
+    /// <summary>
+    /// Valued by the ids of the achievement table below.
+    /// </summary>
+    public enum AchievementType
+    {
+        EveryDayLogin = 2,
+        TotolRiChuLiang = 4,
+        PlayTimes = 9,
+    }
+
     public enum PositionType
     {
         p1 = 0,

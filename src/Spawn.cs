@@ -1,4 +1,3 @@
-using MyDefine;
 using UnityEngine;
 
 public class Spawn : MonoBehaviour

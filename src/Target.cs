@@ -1,9 +1,8 @@
 using DG.Tweening;
-using MyDefine;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static MyDefine.MyDef;
+using static MyDef;
 
 /// <summary>
 /// Pays each item's base money and diamonds once, with no multiplier, as soon as it enters the

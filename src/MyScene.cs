@@ -1,0 +1,152 @@
+using System;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: builds what the game's scene held, each object's fields set before its Awake and the
+/// camera with MyController first, and the prefabs that the scripts load by path. Ores from Spawn
+/// ride the belt along y 1 through the mech of every slot and into the Target.
+/// </summary>
+public class MyScene
+{
+    private static Type[] mechScripts = new Type[] {
+        typeof(Mech1), typeof(Mech2), typeof(Mech3), typeof(Mech4), typeof(Mech5), typeof(Mech6), typeof(Mech7), typeof(Mech8)
+    };
+
+    public static void Load()
+    {
+        //prefab
+        foreach (MyDef.ItemType value in Enum.GetValues(typeof(MyDef.ItemType)))
+        {
+            var ore = Prefab("Ore/" + value);
+            ore.tag = "Item";
+            ore.AddComponent<Item>().itemType = value;
+            ore.AddComponent<Collider>();
+            ore.AddComponent<Rigidbody>();
+            ore.AddComponent<MeshRenderer>();
+        }
+        foreach (MyDef.MechType value in MyDef.MechTypeArray)
+        {
+            for (int i = 1; i <= 5; i++)
+            {
+                var mech = Prefab("Mech/" + value + i);
+                mech.AddComponent(mechScripts[(int)value]);
+                var range = mech.AddComponent<Collider>();
+                range.isTrigger = true;
+                // Mech6 and Mech8 reach the ores around them.
+                if (value == MyDef.MechType.m6SanD || value == MyDef.MechType.m8LiuD)
+                {
+                    range.size = new Vector3(3, 3, 2);
+                }
+                if (value == MyDef.MechType.m3ChiL)
+                {
+                    Child(mech, "co1", new Vector3(-0.6f, 0, 0)).AddComponent<Mech31>();
+                    Child(mech, "co2", new Vector3(0.6f, 0, 0)).AddComponent<Mech31>();
+                    mech.transform.GetChild(0).gameObject.AddComponent<Collider>().isTrigger = true;
+                    mech.transform.GetChild(1).gameObject.AddComponent<Collider>().isTrigger = true;
+                }
+            }
+            Resources.Add("Png/" + value, new Sprite());
+        }
+
+        //camera
+        var camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 3, -10);
+        camera.AddComponent<Camera>();
+        camera.AddComponent<MyController>();
+
+        //ui
+        var canvas = new GameObject("Canvas");
+        canvas.SetActive(false);
+        Child(canvas, "TagPanel", Vector3.zero);
+        var mainUI = canvas.AddComponent<MainUI>();
+        mainUI.FactoryButton = Child(canvas, "FactoryButton", Vector3.zero).AddComponent<Button>();
+        mainUI.shopButton = Child(canvas, "ShopButton", Vector3.zero).AddComponent<Button>();
+        mainUI.AchievementButton = Child(canvas, "AchievementButton", Vector3.zero).AddComponent<Button>();
+        mainUI.RefitButton = Child(canvas, "RefitButton", Vector3.zero).AddComponent<Button>();
+        mainUI.BankButton = Child(canvas, "BankButton", Vector3.zero).AddComponent<Button>();
+        mainUI.ChallengeButton = Child(canvas, "ChallengeButton", Vector3.zero).AddComponent<Button>();
+        mainUI.SettingButton = Child(canvas, "SettingButton", Vector3.zero).AddComponent<Button>();
+        mainUI.FactoryPanel = Panel<FactoryPanel>(canvas, "FactoryPanel");
+        mainUI.shopPanel = Panel<ShopPanel>(canvas, "ShopPanel");
+        mainUI.AchievementPanel = Panel<AchievementPanel>(canvas, "AchievementPanel");
+        mainUI.RefitPanel = Panel<StrengthenPanel>(canvas, "RefitPanel");
+        mainUI.BankPanel = Panel<BankPanel>(canvas, "BankPanel");
+        mainUI.ChallengePanel = Child(canvas, "ChallengePanel", Vector3.zero);
+        mainUI.AddPanel = Panel<AddPanel>(canvas, "AddPanel");
+        mainUI.UpMechPanel = Panel<UpMechPanel>(canvas, "UpMechPanel");
+        mainUI.UpSpawnPanel = Panel<UpSpawnPanel>(canvas, "UpSpawnPanel");
+        mainUI.SettingPanel = Panel<SettingPanel>(canvas, "SettingPanel");
+        mainUI.InfoPanel = Child(canvas, "InfoPanel", Vector3.zero);
+        mainUI.MoneyText = Child(canvas, "MoneyText", Vector3.zero).AddComponent<TextMeshProUGUI>();
+        mainUI.DiamondText = Child(canvas, "DiamondText", Vector3.zero).AddComponent<TextMeshProUGUI>();
+        Panel<LoginPanel>(canvas, "LoginPanel");
+        Panel<GivePanel>(canvas, "GivePanel");
+        var debugerView = Panel<DebugerView>(canvas, "DebugerView").GetComponent<DebugerView>();
+        debugerView.text = Child(debugerView.gameObject, "Text", Vector3.zero).AddComponent<Text>();
+        Wire(debugerView.gameObject, "AddMoney", debugerView.addMoney);
+        Wire(debugerView.gameObject, "AddDiamond", debugerView.addDiamond);
+        Wire(debugerView.gameObject, "ClearData", debugerView.clearData);
+        Wire(debugerView.gameObject, "DeletePrefs", debugerView.deletePlayerPrefs);
+        Wire(debugerView.gameObject, "EditorTest", debugerView.EditorTest);
+        canvas.SetActive(true);
+
+        //world
+        var spawnButton = new GameObject("SpawnButton");
+        spawnButton.SetActive(false);
+        spawnButton.transform.position = new Vector3(-10, 2.5f, 0);
+        spawnButton.AddComponent<SpawnButton>().textMeshPro = Child(spawnButton, "Text", Vector3.zero).AddComponent<TextMeshPro>();
+        spawnButton.SetActive(true);
+        for (int i = 0; i < 7; i++)
+        {
+            // A mech sits at its slot plus (0, -0.45, 0.4), on the belt.
+            var slot = new GameObject(((MyDef.PositionType)i).ToString());
+            slot.SetActive(false);
+            slot.transform.position = new Vector3(-8 + 2.5f * i, 1.45f, -0.4f);
+            slot.AddComponent<AddButton>().positionType = (MyDef.PositionType)i;
+            slot.transform.GetChild(0).GetComponent<TextMeshPro>().text = "+";
+            slot.SetActive(true);
+        }
+        var spawn = new GameObject("Spawn");
+        spawn.transform.position = new Vector3(-10, 1, 0);
+        spawn.AddComponent<Spawn>();
+        var target = new GameObject("Target");
+        target.transform.position = new Vector3(9, 1, 0);
+        target.AddComponent<Collider>().isTrigger = true;
+        target.AddComponent<Target>();
+        var belt = new GameObject("Belt");
+        belt.transform.position = new Vector3(0, 0.5f, 0);
+        belt.AddComponent<MeshRenderer>();
+        belt.AddComponent<Transporter>();
+    }
+
+    private static GameObject Prefab(string path)
+    {
+        var go = new GameObject();
+        Resources.Add(path, go);
+        return go;
+    }
+
+    private static GameObject Child(GameObject parent, string name, Vector3 localPosition)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        go.transform.localPosition = localPosition;
+        return go;
+    }
+
+    private static GameObject Panel<T>(GameObject canvas, string name) where T : Component
+    {
+        var go = Child(canvas, name, Vector3.zero);
+        go.AddComponent<T>();
+        return go;
+    }
+
+    private static void Wire(GameObject parent, string name, UnityAction call)
+    {
+        Child(parent, name, Vector3.zero).AddComponent<Button>().onClick.AddListener(call);
+    }
+}
