@@ -3,6 +3,7 @@
 //   wait SECONDS | click PATH | drag PATH DX DY | show [PATH] | quit
 using System;
 using System.Globalization;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +15,8 @@ while ((line = Console.ReadLine()) != null)
     var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
     if (words.Length == 0) continue;
     if (words[0] == "quit") break;
-    var arg = words.Length > 1 ? words[1] : null;
+    // A path may hold spaces ("Scroll View"); a drag's last two words are DX and DY.
+    var arg = words.Length < 2 ? null : string.Join(" ", words.Skip(1).Take(words.Length - (words[0] == "drag" ? 3 : 1)));
     switch (words[0])
     {
         case "wait":
@@ -25,7 +27,7 @@ while ((line = Console.ReadLine()) != null)
             var go = GameObject.Find(arg ?? "");
             if (go == null) Console.WriteLine("not found: " + arg);
             else if (words[0] == "click") Engine.Click(go);
-            else Engine.Drag(go, float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
+            else Engine.Drag(go, float.Parse(words[^2], CultureInfo.InvariantCulture), float.Parse(words[^1], CultureInfo.InvariantCulture));
             break;
         case "show":
             Show(arg);

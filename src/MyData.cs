@@ -131,8 +131,8 @@ public class MyData
             var mechSelect = myDef.getLevelDataMech(mechLevel);
             this.levelDataMechDict[mechType] = mechSelect;
 
-            // The star table is looked up by mech level, not by the stored star count.
-            var mechStar = myDef.getLevelDataStar(mechLevel);
+            // The star table is looked up by the stored star count, as StrengthenPanel stores it.
+            var mechStar = myDef.getLevelDataStar(this.mechLevelStar[mechType]);
             this.levelDataStarDict[mechType] = mechStar;
         }
         this.levelDataFactory = myDef.getLevelDataFactory(this.factoryLevel);
@@ -404,6 +404,9 @@ public class MyData
     }
     public void calaLxMoney()
     {
+        // Same rule as LoginPanel.refreshLx: dps x seconds away / 1000, capped at 24 hours.
+        refreshDPS();
+        this.lxMoney = (float)(this.dps * Math.Min(this.lxSeconds, 60 * 60 * 24) / 1000);
     }
     //***************lx**end***************   
     //***************安全读取**start***************  

@@ -83,7 +83,8 @@ public class MyScene
         mainUI.InfoPanel = Child(canvas, "InfoPanel", Vector3.zero);
         mainUI.MoneyText = Child(canvas, "MoneyText", Vector3.zero).AddComponent<TextMeshProUGUI>();
         mainUI.DiamondText = Child(canvas, "DiamondText", Vector3.zero).AddComponent<TextMeshProUGUI>();
-        Panel<LoginPanel>(canvas, "LoginPanel");
+        // LoginPanel waits out of sight until it shows a reward.
+        Panel<LoginPanel>(canvas, "LoginPanel").GetComponent<CanvasGroup>().alpha = 0;
         Panel<GivePanel>(canvas, "GivePanel");
         var debugerView = Panel<DebugerView>(canvas, "DebugerView").GetComponent<DebugerView>();
         debugerView.text = Child(debugerView.gameObject, "Text", Vector3.zero).AddComponent<Text>();
