@@ -73,6 +73,6 @@ public class MainScreenTests
         var s = Run("wait 1;show;click Canvas/LoginPanel/5;wait 1;show", Prefs(("lastSaveDate", Ago(away)), Today));
         Assert.Equal(shown, s.Text("Canvas/LoginPanel/2"));
         Assert.InRange(s.Float("money"), money, money + 1);
-        Assert.DoesNotContain("LoginPanel/", s.Output.Substring(s.Output.LastIndexOf("Canvas/MoneyText")));
+        Assert.DoesNotContain("LoginPanel/", s.Screen);
     }
 }

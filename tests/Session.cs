@@ -67,6 +67,9 @@ public class Session
         return Output.Split('\n').LastOrDefault(l => l.StartsWith(path + ":") || l.StartsWith(path + " ") || l == path);
     }
 
+    /// <summary>What the last full `show` printed.</summary>
+    public string Screen { get { return Output.Substring(System.Math.Max(0, Output.LastIndexOf("Main Camera ("))); } }
+
     public string Text(string path)
     {
         var line = Line(path);
