@@ -248,9 +248,14 @@ public class StrengthenPanel : MonoBehaviour
                                     resultText3.text = "" + newLevelData.powerRate;
 
                                     //AddButton
-                                    var addButton = myData.mechInstanceDict[item].transform.parent.GetComponent<AddButton>();
-                                    addButton.removeMech();
-                                    addButton.addMech(item);
+                                    // Only a mech that stands on a slot is rebuilt; one that stands
+                                    // on none has nothing to refresh.
+                                    if (myData.mechInstanceDict.ContainsKey(item))
+                                    {
+                                        var addButton = myData.mechInstanceDict[item].transform.parent.GetComponent<AddButton>();
+                                        addButton.removeMech();
+                                        addButton.addMech(item);
+                                    }
                                 }
                                 else
                                 {
