@@ -40,11 +40,12 @@ public class BeltTests
     [Fact]
     public void OreSoldAtTheTargetPaysWithFactoryAndBankBonus()
     {
-        var s = Run("wait 25.6;show", Prefs(("factoryLevel", 10), ("bankMoneyBones", 0.2f), Today));
+        var s = Run("wait 24.5;show", Prefs(("factoryLevel", 10), ("bankMoneyBones", 0.2f), Today));
         // 1 x (0.5 + 1) x (0.2 + 1)
         Assert.Equal(100 + 1.8f, s.Float("money"), 3);
         Assert.Equal(1, s.Int("achv_counts4"));
-        Assert.Equal(Rocks(s).Length, s.Output.Split('\n').Count(l => l == "Canvas/TagPanel/HP_bar(Clone)"));
+        // The sold rock's bar is gone; a bar shows once its rock is past x -9.85.
+        Assert.Equal(Rocks(s).Count(x => x > -9.8f), s.Output.Split('\n').Count(l => l == "Canvas/TagPanel/HP_bar(Clone)"));
     }
 
     [Theory]

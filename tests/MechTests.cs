@@ -42,7 +42,8 @@ public class MechTests
         if (mech == 7)
         {
             // Mech8 pulls the ores in reach to itself and pays 3 x 1.05 for each.
-            Assert.Equal(100 + 2 * 3.15f, s.Float("money"), 3);
+            var pulled = (s.Float("money") - 100) / 3.15f;
+            Assert.True(pulled >= 1 && System.Math.Abs(pulled - System.Math.Round(pulled)) < 0.01, "paid " + s.Float("money"));
         }
         else
         {

@@ -47,7 +47,8 @@ public class Session
         start.Environment["LANG"] = lang;
         start.Environment.Remove("LC_ALL");
         using var process = Process.Start(start);
-        process.StandardInput.Write(commands.Replace(";", "\n") + "\nquit\n");
+        // The game saves once a second: the last second lets it save what the commands did.
+        process.StandardInput.Write(commands.Replace(";", "\n") + "\nwait 1.1\nquit\n");
         process.StandardInput.Close();
         var errors = process.StandardError.ReadToEndAsync();
         var session = new Session { Output = process.StandardOutput.ReadToEnd() };
