@@ -15,6 +15,7 @@ namespace UnityEngine
         public const float FrameTime = 0.02f;
         internal static readonly List<GameObject> pendingDestroy = new List<GameObject>();
         private static readonly List<Coroutine> routines = new List<Coroutine>();
+        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Every object of the scene, parents before children.</summary>
         public static IEnumerable<GameObject> SceneObjects()
@@ -95,7 +96,9 @@ namespace UnityEngine
         /// <summary>Calls the script's method of that name, if it has one, as Unity's messages do.</summary>
         internal static void Send(MonoBehaviour mb, string method, params object[] args)
         {
-            var m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var key = (mb.GetType(), method);
+            if (!methods.TryGetValue(key, out var m))
+                methods[key] = m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (m != null && m.GetParameters().Length == args.Length) Guard(() => m.Invoke(mb, args));
         }
 
