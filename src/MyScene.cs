@@ -42,10 +42,13 @@ public class MyScene
                 }
                 if (value == MyDef.MechType.m3ChiL)
                 {
-                    Child(mech, "co1", new Vector3(-0.6f, 0, 0)).AddComponent<Mech31>();
-                    Child(mech, "co2", new Vector3(0.6f, 0, 0)).AddComponent<Mech31>();
-                    mech.transform.GetChild(0).gameObject.AddComponent<Collider>().isTrigger = true;
-                    mech.transform.GetChild(1).gameObject.AddComponent<Collider>().isTrigger = true;
+                    for (int side = 0; side < 2; side++)
+                    {
+                        var roller = Child(mech, "co" + (side + 1));
+                        roller.transform.localPosition = new Vector3(side == 0 ? -0.6f : 0.6f, 0, 0);
+                        roller.AddComponent<Mech31>();
+                        roller.AddComponent<Collider>().isTrigger = true;
+                    }
                 }
             }
             Resources.Add("Png/" + value, new Sprite());
@@ -61,33 +64,33 @@ public class MyScene
         //ui
         var canvas = new GameObject("Canvas");
         canvas.SetActive(false);
-        Child(canvas, "TagPanel", Vector3.zero);
+        Child(canvas, "TagPanel");
         var mainUI = canvas.AddComponent<MainUI>();
-        mainUI.FactoryButton = Child(canvas, "FactoryButton", Vector3.zero).AddComponent<Button>();
-        mainUI.shopButton = Child(canvas, "ShopButton", Vector3.zero).AddComponent<Button>();
-        mainUI.AchievementButton = Child(canvas, "AchievementButton", Vector3.zero).AddComponent<Button>();
-        mainUI.RefitButton = Child(canvas, "RefitButton", Vector3.zero).AddComponent<Button>();
-        mainUI.BankButton = Child(canvas, "BankButton", Vector3.zero).AddComponent<Button>();
-        mainUI.ChallengeButton = Child(canvas, "ChallengeButton", Vector3.zero).AddComponent<Button>();
-        mainUI.SettingButton = Child(canvas, "SettingButton", Vector3.zero).AddComponent<Button>();
+        mainUI.FactoryButton = Child(canvas, "FactoryButton").AddComponent<Button>();
+        mainUI.shopButton = Child(canvas, "ShopButton").AddComponent<Button>();
+        mainUI.AchievementButton = Child(canvas, "AchievementButton").AddComponent<Button>();
+        mainUI.RefitButton = Child(canvas, "RefitButton").AddComponent<Button>();
+        mainUI.BankButton = Child(canvas, "BankButton").AddComponent<Button>();
+        mainUI.ChallengeButton = Child(canvas, "ChallengeButton").AddComponent<Button>();
+        mainUI.SettingButton = Child(canvas, "SettingButton").AddComponent<Button>();
         mainUI.FactoryPanel = Panel<FactoryPanel>(canvas, "FactoryPanel");
         mainUI.shopPanel = Panel<ShopPanel>(canvas, "ShopPanel");
         mainUI.AchievementPanel = Panel<AchievementPanel>(canvas, "AchievementPanel");
         mainUI.RefitPanel = Panel<StrengthenPanel>(canvas, "RefitPanel");
         mainUI.BankPanel = Panel<BankPanel>(canvas, "BankPanel");
-        mainUI.ChallengePanel = Child(canvas, "ChallengePanel", Vector3.zero);
+        mainUI.ChallengePanel = Child(canvas, "ChallengePanel");
         mainUI.AddPanel = Panel<AddPanel>(canvas, "AddPanel");
         mainUI.UpMechPanel = Panel<UpMechPanel>(canvas, "UpMechPanel");
         mainUI.UpSpawnPanel = Panel<UpSpawnPanel>(canvas, "UpSpawnPanel");
         mainUI.SettingPanel = Panel<SettingPanel>(canvas, "SettingPanel");
-        mainUI.InfoPanel = Child(canvas, "InfoPanel", Vector3.zero);
-        mainUI.MoneyText = Child(canvas, "MoneyText", Vector3.zero).AddComponent<TextMeshProUGUI>();
-        mainUI.DiamondText = Child(canvas, "DiamondText", Vector3.zero).AddComponent<TextMeshProUGUI>();
+        mainUI.InfoPanel = Child(canvas, "InfoPanel");
+        mainUI.MoneyText = Child(canvas, "MoneyText").AddComponent<TextMeshProUGUI>();
+        mainUI.DiamondText = Child(canvas, "DiamondText").AddComponent<TextMeshProUGUI>();
         // LoginPanel waits out of sight until it shows a reward.
         Panel<LoginPanel>(canvas, "LoginPanel").GetComponent<CanvasGroup>().alpha = 0;
         Panel<GivePanel>(canvas, "GivePanel");
         var debugerView = Panel<DebugerView>(canvas, "DebugerView").GetComponent<DebugerView>();
-        debugerView.text = Child(debugerView.gameObject, "Text", Vector3.zero).AddComponent<Text>();
+        debugerView.text = Child(debugerView.gameObject, "Text").AddComponent<Text>();
         Wire(debugerView.gameObject, "AddMoney", debugerView.addMoney);
         Wire(debugerView.gameObject, "AddDiamond", debugerView.addDiamond);
         Wire(debugerView.gameObject, "ClearData", debugerView.clearData);
@@ -99,7 +102,7 @@ public class MyScene
         var spawnButton = new GameObject("SpawnButton");
         spawnButton.SetActive(false);
         spawnButton.transform.position = new Vector3(-10, 2.5f, 0);
-        spawnButton.AddComponent<SpawnButton>().textMeshPro = Child(spawnButton, "Text", Vector3.zero).AddComponent<TextMeshPro>();
+        spawnButton.AddComponent<SpawnButton>().textMeshPro = Child(spawnButton, "Text").AddComponent<TextMeshPro>();
         spawnButton.SetActive(true);
         for (int i = 0; i < 7; i++)
         {
@@ -131,23 +134,22 @@ public class MyScene
         return go;
     }
 
-    private static GameObject Child(GameObject parent, string name, Vector3 localPosition)
+    private static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent.transform, false);
-        go.transform.localPosition = localPosition;
         return go;
     }
 
     private static GameObject Panel<T>(GameObject canvas, string name) where T : Component
     {
-        var go = Child(canvas, name, Vector3.zero);
+        var go = Child(canvas, name);
         go.AddComponent<T>();
         return go;
     }
 
     private static void Wire(GameObject parent, string name, UnityAction call)
     {
-        Child(parent, name, Vector3.zero).AddComponent<Button>().onClick.AddListener(call);
+        Child(parent, name).AddComponent<Button>().onClick.AddListener(call);
     }
 }

@@ -26,15 +26,15 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public static T Instantiate<T>(T original) where T : Object { return Clone(original, null, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return Clone(original, parent, null, false); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return Clone(original, parent, null, worldPositionStays); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Clone(original, null, position, true, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return Clone(original, parent, position, true, rotation); }
 
+        /// <summary>The game instantiates only GameObjects.</summary>
         private static T Clone<T>(T original, Transform parent, Vector3? position, bool worldStays, Quaternion? rotation = null) where T : Object
         {
-            var source = original as GameObject ?? (original as Component).gameObject;
+            var source = original as GameObject;
             var copy = source.Copy(source.name + "(Clone)");
             var world = source.transform.position;
             copy.transform.SetParent(parent, false);
@@ -42,14 +42,12 @@ namespace UnityEngine
             else if (worldStays) copy.transform.position = world;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             copy.Wake();
-            if (original is GameObject) return copy as T;
-            return copy.components[source.components.IndexOf(original as Component)] as T;
+            return copy as T;
         }
 
         public static void Destroy(Object obj)
         {
-            if (Dead(obj)) return;
-            Engine.pendingDestroy.Add(obj as GameObject ?? (obj as Component).gameObject);
+            if (!Dead(obj) && obj is GameObject go) Engine.pendingDestroy.Add(go);
         }
 
         public static Object[] FindObjectsOfType(Type type)
@@ -202,7 +200,6 @@ namespace UnityEngine
         }
         public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
         public Vector3 right { get { return Vector3.right; } }
-        public int childCount { get { return children.Count; } }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

@@ -4,7 +4,6 @@ using static Session;
 
 public class BeltTests
 {
-    static readonly (string, object) Today = ("lastDayLoginTime", Ago(0));
 
     static float[] Rocks(Session s)
     {

@@ -5,7 +5,6 @@ using static Session;
 
 public class MainScreenTests
 {
-    static readonly (string, object) Today = ("lastDayLoginTime", Ago(0));
 
     [Fact]
     public void LaunchHidesPanelsAndCountsUpToTheStoredMoney()

@@ -4,7 +4,6 @@ using static Session;
 
 public class MechTests
 {
-    static readonly (string, object) Today = ("lastDayLoginTime", Ago(0));
     const string Cells = "Canvas/AddPanel/Scroll View/Content/";
 
     [Fact]

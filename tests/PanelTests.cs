@@ -5,7 +5,6 @@ using static Session;
 
 public class PanelTests
 {
-    static readonly (string, object) Today = ("lastDayLoginTime", Ago(0));
     const string Cell = "Canvas/AchievementPanel/Scroll View/Content/ItemCellAchv(Clone)/";
 
     [Fact]

@@ -30,6 +30,9 @@ public class Session
         return store.ToJsonString();
     }
 
+    /// <summary>Today's daily reward taken, so that no reward shows.</summary>
+    public static readonly (string, object) Today = ("lastDayLoginTime", Ago(0));
+
     public static string Ago(double seconds)
     {
         return DateTime.Now.AddSeconds(-seconds).ToString("yyyy-MM-dd HH:mm:ss");

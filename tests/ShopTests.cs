@@ -3,7 +3,6 @@ using static Session;
 
 public class ShopTests
 {
-    static readonly (string, object) Today = ("lastDayLoginTime", Ago(0));
     const string Box = "Canvas/ShopPanel/Scroll View/Content/";
 
     [Fact]
