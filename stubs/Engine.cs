@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.realtimeSinceStartup = Time.time = Time.frameCount * FrameTime;
-            var scripts = SceneObjects().ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            var scripts = SceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (var mb in scripts) if (Live(mb) && !mb.started) { mb.started = true; Send(mb, "Start"); }
             foreach (var mb in scripts) if (Live(mb) && mb.started) Send(mb, "FixedUpdate");
             Physics.Step();

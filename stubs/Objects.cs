@@ -105,8 +105,7 @@ namespace UnityEngine
         /// </summary>
         public T GetComponent<T>()
         {
-            if (transform is T t) return t;
-            foreach (var c in components) if (c is T found && !c.destroyed) return found;
+            if (TryGetComponent(out T found)) return found;
             var type = typeof(T);
             if (type.Assembly == typeof(GameObject).Assembly && !type.IsAbstract && typeof(Component).IsAssignableFrom(type))
                 return (T)(object)AddComponent(type);

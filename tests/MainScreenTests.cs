@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Xunit;
 using static Session;
 
@@ -19,7 +18,7 @@ public class MainScreenTests
     [Fact]
     public void AutosaveCountsPlayTimeAndARelaunchRestoresTheGame()
     {
-        var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        var file = NewFile();
         var first = Run("wait 1;click Canvas/DebugerView/AddMoney;click p1;wait 1;click Canvas/AddPanel/Scroll View/Content/m1YaLi/3;"
             + "click Canvas/SettingButton;wait 1;click Canvas/SettingPanel/2;click Canvas/SettingPanel/4;wait 0.1",
             Prefs(("mech_m1", 1), ("mech_s1", 2), ("mech_c1", 5), ("diamond", 9), ("factoryLevel", 4), ("spawnLevel", 6), Today), file: file);
@@ -51,7 +50,7 @@ public class MainScreenTests
     [Fact]
     public void DailyRewardIsPaidOnceADay()
     {
-        var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        var file = NewFile();
         var s = Run("wait 1;show;click Canvas/LoginPanel/5;wait 1", Prefs(("loginTimes", 1), ("lastDayLoginTime", Ago(86400))), file: file);
         Assert.Equal("10", s.Text("Canvas/LoginPanel/4"));
         Assert.Null(s.Line("Canvas/LoginPanel/2"));

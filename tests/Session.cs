@@ -18,7 +18,13 @@ public class Session
     [ModuleInitializer]
     internal static void InProcessSave()
     {
-        Environment.SetEnvironmentVariable("MINER_PREFS", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
+        Environment.SetEnvironmentVariable("MINER_PREFS", NewFile());
+    }
+
+    /// <summary>A fresh save file's path.</summary>
+    public static string NewFile()
+    {
+        return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
     }
 
     /// <summary>A save file: ints, floats and strings by the C# type of each value.</summary>
@@ -40,7 +46,7 @@ public class Session
 
     public static Session Run(string commands, string save = null, string lang = "en_US.UTF-8", string file = null)
     {
-        file = file ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        file = file ?? NewFile();
         if (save != null) File.WriteAllText(file, save);
         var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll"))
         {
