@@ -24,7 +24,7 @@ while ((line = Console.ReadLine()) != null)
             break;
         case "click":
         case "drag":
-            var go = GameObject.Find(arg ?? "");
+            var go = Find(arg ?? "");
             if (go == null) Console.WriteLine("not found: " + arg);
             else if (words[0] == "click") Engine.Click(go);
             else Engine.Drag(go, float.Parse(words[^2], CultureInfo.InvariantCulture), float.Parse(words[^1], CultureInfo.InvariantCulture));
@@ -39,10 +39,23 @@ while ((line = Console.ReadLine()) != null)
 }
 PlayerPrefs.Save();
 
+// GameObject.Find, where a part that names no child and is a whole number N stands for the N-th child.
+static GameObject Find(string path)
+{
+    var go = GameObject.Find(path);
+    int cut = path.LastIndexOf('/');
+    var parent = go != null || cut < 0 ? null : Find(path[..cut]);
+    if (parent == null) return go;
+    var children = Engine.SceneObjects().Where(c => c.transform.parent == parent.transform).ToList();
+    string part = path[(cut + 1)..];
+    go = children.FirstOrDefault(c => c.name == part && c.activeInHierarchy);
+    return go ?? (int.TryParse(part, out int n) && n >= 0 && n < children.Count && children[n].activeInHierarchy ? children[n] : null);
+}
+
 // Each active object that no CanvasGroup hides: its text where it has one, a world object's position.
 static void Show(string path)
 {
-    var top = path == null ? null : GameObject.Find(path);
+    var top = path == null ? null : Find(path);
     if (path != null && top == null) { Console.WriteLine("not found: " + path); return; }
     foreach (var go in Engine.SceneObjects())
     {
