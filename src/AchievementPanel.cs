@@ -129,8 +129,9 @@ public class AchievementPanel : MonoBehaviour,IUnityAdsListener
                 tipPanel.SetActive(true);
                 tipPanel.transform.localScale = scale0Vec;
                 tipPanel.transform.DOScale(Vector3.one,0.5f);
-                // This listener is added on every obtain click without clearing, so the close
-                // button gathers one extra HideTip call per click.
+                // Cleared first, so the close button holds one HideTip call however often the tip
+                // opens.
+                tipPanel.transform.GetChild(0).GetComponent<Button>().onClick.RemoveAllListeners();
                 tipPanel.transform.GetChild(0).GetComponent<Button>().onClick.AddListener(() => {
                     HideTip();
                 });
@@ -138,7 +139,10 @@ public class AchievementPanel : MonoBehaviour,IUnityAdsListener
                 var button = tipPanel.transform.GetChild(2).GetComponent<Button>();
                 button.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = myI18N.getLang("button_obtain");
                 button.onClick.RemoveAllListeners();
+                button.interactable = true;
                 button.onClick.AddListener(() => {
+                    // Disabled at once, so a second click while the tip hides claims nothing.
+                    button.interactable = false;
                     // Reads the level at click time rather than capture time, so the payout always
                     // matches the tier being claimed; the level then advances by one.
                     var addDiamond =achievementBean.diamond[myData.achv_levels[achievementBean.id]];
@@ -160,6 +164,11 @@ public class AchievementPanel : MonoBehaviour,IUnityAdsListener
         // Initial state only; OnUnityAdsReady turns the button on later, and nothing here turns it
         // back off.
         tipPanel_adButton.interactable = Advertisement.IsReady(myData.placement_achi);
+    }
+
+    private void OnDestroy()
+    {
+        Advertisement.RemoveListener(this);
     }
     /// <summary>
     /// 刷新对应页面成就数据
@@ -230,6 +239,7 @@ public class AchievementPanel : MonoBehaviour,IUnityAdsListener
             transform.DOMove(pos1, 0.6f).OnComplete(() =>
             {
                 isAnim = false;
+                if (!isShow) Hide();
             });
         }
     }
@@ -238,8 +248,8 @@ public class AchievementPanel : MonoBehaviour,IUnityAdsListener
     /// </summary>
     public void Hide()
     {
-        // Cleared before the anim check so a Hide during the show tween is remembered, although
-        // the slide-out itself does not start then.
+        // Cleared before the anim check so a Hide during the show tween is remembered, and the
+        // slide-out starts when that tween ends.
         isShow = false;
         if (!isAnim)
         {

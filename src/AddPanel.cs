@@ -153,7 +153,6 @@ public class AddPanel : MonoBehaviour
                 if (HasCreateEquip.Contains(mechType))
                 {
                     button_addMech.interactable = false;
-                    continue;
                 }
                 //绑定ADD按钮
                 button_addMech.onClick.AddListener(() =>
@@ -226,6 +225,7 @@ public class AddPanel : MonoBehaviour
             transform.DOMove(pos1, 0.6f).OnComplete(() =>
             {
                 isAnim = false;
+                if (!isShow) Hide();
             });
         }
     }

@@ -134,6 +134,7 @@ public class BankPanel : MonoBehaviour
             transform.DOMove(pos1, 0.6f).OnComplete(() =>
             {
                 isAnim = false;
+                if (!isShow) Hide();
             });
         }
     }

@@ -228,6 +228,7 @@ public class FactoryPanel : MonoBehaviour
 			transform.DOMove(pos1, 0.6f).OnComplete(delegate
 			{
 				isAnim = false;
+				if (isShow == false) Hide();
 			});
 		}
 	}

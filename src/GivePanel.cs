@@ -71,8 +71,8 @@ public class GivePanel : MonoBehaviour, IUnityAdsListener
 			p_title.text = myI18N.getLang("give_title");
 			p_text1.text = myI18N.getLang("give_moneytext");
 			p_text2.text = GarbeRix.formatMoney(giveMoney);
-			// Adds another hidePanel listener each time the popup opens; the close button is never
-			// cleared, unlike p_button below.
+			// Cleared first, like p_button below, so the close button holds one hidePanel listener.
+			p_close_button.onClick.RemoveAllListeners();
 			p_close_button.onClick.AddListener(hidePanel);
 
 			p_button_text.text = myI18N.getLang("button_obtain");
@@ -91,6 +91,7 @@ public class GivePanel : MonoBehaviour, IUnityAdsListener
 			p_title.text = myI18N.getLang("give_title");
 			p_text1.text = myI18N.getLang("give_diamondtext");
 			p_text2.text = "" + giveDiamond;
+			p_close_button.onClick.RemoveAllListeners();
 			p_close_button.onClick.AddListener(hidePanel);
 
 			p_button_text.text = myI18N.getLang("button_obtain");
@@ -114,6 +115,11 @@ public class GivePanel : MonoBehaviour, IUnityAdsListener
         // Initial state only; OnUnityAdsReady enables the button later when the placement becomes
         // ready.
         p_button.interactable = Advertisement.IsReady(myData.placement_give);
+    }
+
+    private void OnDestroy()
+    {
+        Advertisement.RemoveListener(this);
     }
 
     void Update()

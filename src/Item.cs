@@ -40,10 +40,10 @@ public class Item : MonoBehaviour, IPointerClickHandler
     private int runState = 0;
 
     /// <summary>
-    /// Compares real time since startup, not the item's age, so only items spawned in the first
-    /// half-second of the run get protection.
+    /// Lasts half a second of real time from the item's creation (spawnTime).
     /// </summary>
     public bool isProtect = true; // 防止被子弹打到销毁,transform.position是异步的，所以0.5秒后会归0
+    private float spawnTime;
     public bool isDestory = false;
 
     // 份量 50 化学 30 药码 10 化工厂 3
@@ -61,6 +61,7 @@ public class Item : MonoBehaviour, IPointerClickHandler
         render = GetComponent<MeshRenderer>();
 
         seed = Random.Range(0, 10);
+        spawnTime = Time.realtimeSinceStartup;
     }
     // Use this for initialization
     void Start()
@@ -89,7 +90,7 @@ public class Item : MonoBehaviour, IPointerClickHandler
     // Update is called once per frame
     void Update()
     {
-        if (isProtect && Time.realtimeSinceStartup > 0.5f)
+        if (isProtect && Time.realtimeSinceStartup - spawnTime > 0.5f)
         {
             isProtect = false;
         }

@@ -297,6 +297,7 @@ public class LoginPanel : MonoBehaviour
             transform.DOMove(pos1, 0.6f).OnComplete(() =>
             {
                 isAnim = false;
+                if (!isShow) Hide();
             });
         }
     }

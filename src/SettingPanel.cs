@@ -193,6 +193,7 @@ public class SettingPanel : MonoBehaviour
             transform.DOMove(pos1, 0.6f).OnComplete(() =>
             {
                 isAnim = false;
+                if (!isShow) Hide();
             });
         }
     }
@@ -200,8 +201,8 @@ public class SettingPanel : MonoBehaviour
     // 主界面退场动画
     public void Hide()
     {
-        // isShow is cleared first, so a hide during an entry animation is skipped but leaves alpha
-        // untouched when that animation ends.
+        // isShow is cleared first, so a hide during an entry animation runs when that animation
+        // ends.
         isShow = false;
         if (!isAnim)
         {

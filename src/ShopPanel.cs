@@ -214,6 +214,10 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
         box1_btn2.interactable = Advertisement.IsReady(myData.placement_shop);
     }
 
+    private void OnDestroy() {
+        Advertisement.RemoveListener(this);
+    }
+
     private void openBox1() {
         int index = GarbeRix.GetRandPersonalityType(MyDef.box1_probability);
         MyDef.MechType mechType = MyDef.MechTypeArray[index];
@@ -430,13 +434,14 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
         this.transform.position = pos0;
         transform.DOMove(pos1, 0.6f).OnComplete(() =>{
             isAnim = false;
+            if (!isShow) Hide();
         });
     }
 
     public void Hide() {
 
         // isShow is cleared before the isAnim check, so a Hide during a Show animation still marks
-        // the panel hidden, and the Show completion does not restore it.
+        // the panel hidden, and the Show completion then slides it out.
         isShow = false;
 
         if (isAnim) {

@@ -215,6 +215,8 @@ public class StrengthenPanel : MonoBehaviour
             // was before the roll. The outcome is not known yet at this point.
             myData.diamond -= levelData.payDiamond;
             myData.mechCount[item] -= (myData.mechLevelStar[item] + 1) * 2;
+            // The cell is taken now, so a cell picked during the animation keeps its own stars.
+            var cell = curCell;
             processForeImage.GetComponent<RectTransform>()
                             .SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 0);
             //加强动画
@@ -240,7 +242,7 @@ public class StrengthenPanel : MonoBehaviour
                                     // data.
                                     refreshDataRight(item);
                                     //change item
-                                    curCell.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text
+                                    cell.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text
                                         = "" + myData.mechLevelStar[item];
                                     resultText1.text = myI18N.getLang("strength_success");
                                     resultText1.color = successColor;
@@ -305,6 +307,7 @@ public class StrengthenPanel : MonoBehaviour
             transform.DOMove(pos1, 0.6f).OnComplete(() =>
             {
                 isAnim = false;
+                if (!isShow) Hide();
             });
         }
     }

@@ -168,6 +168,12 @@ public class UpSpawnPanel : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
+        // Re-checks affordability twice a second while shown, since money changes elsewhere.
+        if (Time.realtimeSinceStartup - refreshLastTime > 0.5f && isShow)
+        {
+            refreshLastTime = Time.realtimeSinceStartup;
+            refreshButton();
+        }
     }
 
     #endregion
@@ -246,6 +252,7 @@ public class UpSpawnPanel : MonoBehaviour
             transform.DOMove(pos1, 0.6f).OnComplete(() =>
             {
                 isAnim = false;
+                if (!isShow) Hide();
             });
         }
     }

@@ -21,6 +21,7 @@ namespace UnityEngine.Advertisements
 
         public static void Initialize(string gameId, bool testMode) { initialized = true; }
         public static void AddListener(IUnityAdsListener listener) { listeners.Add(listener); }
+        public static void RemoveListener(IUnityAdsListener listener) { listeners.Remove(listener); }
         public static bool IsReady(string placementId) { return initialized; }
 
         public static void Show(string placementId)

@@ -68,5 +68,8 @@ public class BeltTests
         Assert.Equal("Canvas/UpSpawnPanel/5/3 [disabled]", s.Line("Canvas/UpSpawnPanel/5/3"));
         Assert.Contains("Canvas/UpSpawnPanel/5/3/0: 8.875K\n", s.Output);
         Assert.DoesNotContain("UpSpawnPanel", s.Screen);
+
+        s = Run("wait 1;click SpawnButton;wait 1;show Canvas/UpSpawnPanel", Prefs(("money", 0f), Today));
+        Assert.Equal("Canvas/UpSpawnPanel/5/3 [disabled]", s.Line("Canvas/UpSpawnPanel/5/3"));
     }
 }

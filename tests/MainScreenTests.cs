@@ -60,6 +60,11 @@ public class MainScreenTests
         var again = Run("wait 1;show;click Canvas/LoginPanel/5;wait 1", file: file);
         Assert.Null(again.Line("Canvas/LoginPanel/0"));
         Assert.Equal(10, again.Int("diamond"));
+
+        // Taken while the panel still slides in, the panel leaves once it is in.
+        s = Run("wait 0.1;click Canvas/LoginPanel/5;wait 2;show");
+        Assert.DoesNotContain("LoginPanel/", s.Screen);
+        Assert.Equal(199, s.Float("money"));
     }
 
     [Theory]

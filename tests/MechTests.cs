@@ -23,6 +23,12 @@ public class MechTests
         Assert.Equal("+", s.Text("p1/0"));
         Assert.Null(s.Line("p1/m1YaLi1(Clone)"));
         Assert.Null(s.Save["ints"]["p1"]);
+
+        // A mech released from another slot while the panel is open can then be equipped here.
+        s = Run("wait 1;click p1;wait 1;click p2;wait 1;click Canvas/UpMechPanel/3/3;wait 1;click " + Cells + "m1YaLi/3;click " + Cells + "m2DiaS/3;wait 0.1;show p1",
+            Prefs(("mech_m1", 1), ("mech_m2", 1), ("p2", 1), Today));
+        Assert.NotNull(s.Line("p1/m2DiaS1(Clone)"));
+        Assert.Equal(1, s.Int("p1"));
     }
 
     [Theory]
@@ -63,6 +69,10 @@ public class MechTests
         Assert.Equal(500 - 12.75f, s.Float("money"));
         Assert.Equal("Canvas/UpMechPanel/5/3 [disabled]", s.Line("Canvas/UpMechPanel/5/3"));
         Assert.Equal("+", s.Text("p1/0"));
+        Assert.DoesNotContain("UpMechPanel", s.Screen);
+
+        // Closed while it still slides in, the panel leaves once it is in.
+        s = Run("wait 1;click p1;wait 0.2;click Canvas/UpMechPanel/2;wait 2;show", Prefs(("mech_m1", 1), ("p1", 0), Today));
         Assert.DoesNotContain("UpMechPanel", s.Screen);
     }
 

@@ -25,8 +25,8 @@ public class PanelTests
         Assert.Contains(Cell + "4/0: Max\n", s.Output);
         Assert.Contains(Cell + "2: 60000\n", s.Output);
 
-        // A cell other than the first, reached by its index.
-        s = Run("wait 1;click Canvas/AchievementButton;wait 1;click Canvas/AchievementPanel/Scroll View/Content/4/4;wait 0.6;click Canvas/AchievementPanel/3/2;wait 0.6",
+        // A cell other than the first, reached by its index; a second click while the tip hides pays nothing.
+        s = Run("wait 1;click Canvas/AchievementButton;wait 1;click Canvas/AchievementPanel/Scroll View/Content/4/4;wait 0.6;click Canvas/AchievementPanel/3/2;click Canvas/AchievementPanel/3/2;wait 0.6",
             Prefs(("achv_counts4", 15000), Today));
         Assert.Equal((25, 1), (s.Int("diamond"), s.Int("achv_levels4")));
     }
