@@ -165,7 +165,7 @@ public class FactoryPanel : MonoBehaviour
 		niuText.text = l.nextNiu;
 
 		text11.text = l.mulMoneyRate + "%";
-		text21.text = GarbeRix.formatNumber(l.atk);
+		text21.text = MyUtils.formatNumber(l.atk);
 
 		MyDef.LevelDataFactory n;
 
@@ -174,28 +174,28 @@ public class FactoryPanel : MonoBehaviour
 		if (button_select == 0)
 		{
 			n = myDef.getLevelDataFactory(myData.factoryLevel + 1);
-			btn4_text.text = GarbeRix.formatNumber(l.payMoney);
+			btn4_text.text = MyUtils.formatNumber(l.payMoney);
 			cur_price = l.payMoney;
 		}
 		else if (button_select == 1)
 		{
 			n = myDef.getLevelDataFactory(myData.factoryLevel + 5);
 			float payMoney = myDef.getLevelDataFactory_payMoney(myData.factoryLevel, 5);
-			btn4_text.text = GarbeRix.formatNumber(payMoney);
+			btn4_text.text = MyUtils.formatNumber(payMoney);
 			cur_price = payMoney;
 		}
 		else
 		{
 			n = myDef.getLevelDataFactory(myData.factoryLevel + 25);
 			float payMoney = myDef.getLevelDataFactory_payMoney(myData.factoryLevel, 25);
-			btn4_text.text = GarbeRix.formatNumber(payMoney);
+			btn4_text.text = MyUtils.formatNumber(payMoney);
 			cur_price = payMoney;
 		}
 
 		// Shows the gain from buying the selected step, e.g. a rate going from 10% to 12.5%
 		// displays "+2.5%".
-		text12.text = "+" + GarbeRix.format2dec(n.mulMoneyRate - l.mulMoneyRate) + "%";
-		text22.text = "+" + GarbeRix.formatNumber(n.atk - l.atk);
+		text12.text = "+" + MyUtils.format2dec(n.mulMoneyRate - l.mulMoneyRate) + "%";
+		text22.text = "+" + MyUtils.formatNumber(n.atk - l.atk);
 
 		myData.levelDataFactory = l;
 	}

@@ -70,7 +70,7 @@ public class GivePanel : MonoBehaviour, IUnityAdsListener
 
 			p_title.text = myI18N.getLang("give_title");
 			p_text1.text = myI18N.getLang("give_moneytext");
-			p_text2.text = GarbeRix.formatMoney(giveMoney);
+			p_text2.text = MyUtils.formatMoney(giveMoney);
 			// Cleared first, like p_button below, so the close button holds one hidePanel listener.
 			p_close_button.onClick.RemoveAllListeners();
 			p_close_button.onClick.AddListener(hidePanel);
@@ -179,7 +179,7 @@ public class GivePanel : MonoBehaviour, IUnityAdsListener
     {
         GameObject moneyBar = Instantiate(UI_MoneyBar, screenCenter, Quaternion.identity, transform);
         TextMeshProUGUI text = moneyBar.transform.GetChild(0).GetComponent<TextMeshProUGUI>();
-        text.text = "+" + GarbeRix.formatMoney(money);
+        text.text = "+" + MyUtils.formatMoney(money);
         text.DOFade(0f, 0.4f).SetDelay(0.5f);
         // The floating label rises 100 pixels in one second and is destroyed at the end, so each
         // reward leaves no object behind.

@@ -155,7 +155,7 @@ public class Item : MonoBehaviour, IPointerClickHandler
         {
 
             // The rock turns into one of four random types instead of one fixed next stage.
-            int pt = GarbeRix.GetRandPersonalityType(arr);
+            int pt = MyUtils.GetRandWeightedIndex(arr);
 
             Instantiate<GameObject>(myData.itemPrefabAll[arrType[pt]], transform.position, Quaternion.identity);
             Destroy(HP_Bar_Instance);

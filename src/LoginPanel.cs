@@ -191,7 +191,7 @@ public class LoginPanel : MonoBehaviour
             dinamod_text.gameObject.SetActive(false);
             money_text.gameObject.SetActive(true);
 
-            money_text.text = GarbeRix.formatMoney(dl_money);
+            money_text.text = MyUtils.formatMoney(dl_money);
         }
         else
         {
@@ -259,7 +259,7 @@ public class LoginPanel : MonoBehaviour
         dinamod_text.gameObject.SetActive(false);
         money_text.gameObject.SetActive(true);
 
-        money_text.text = GarbeRix.formatMoney(lx_money);
+        money_text.text = MyUtils.formatMoney(lx_money);
 
         button_text.text = myI18N.getLang("login_button_text");
 

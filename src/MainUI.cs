@@ -197,10 +197,10 @@ public class MainUI : MonoBehaviour
         for (int i = 0; i < 13; i++)
         {
             res += delta;
-            MoneyText.text = GarbeRix.formatMoney(res);
+            MoneyText.text = MyUtils.formatMoney(res);
             yield return new WaitForSeconds(0.04f);
         }
-        MoneyText.text = GarbeRix.formatMoney(res);
+        MoneyText.text = MyUtils.formatMoney(res);
         curShowMoney = res;
         StartCoroutine(MyChange());
     }

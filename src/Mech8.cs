@@ -109,7 +109,7 @@ public class Mech8 : MonoBehaviour
 
 
         TextMeshProUGUI text = moneyBar.transform.GetChild(0).GetComponent<TextMeshProUGUI>();
-        text.text = "+" + GarbeRix.formatMoney(money);
+        text.text = "+" + MyUtils.formatMoney(money);
         text.DOFade(0, 0.4f).SetDelay(0.5f);
 
 

@@ -219,7 +219,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
     }
 
     private void openBox1() {
-        int index = GarbeRix.GetRandPersonalityType(MyDef.box1_probability);
+        int index = MyUtils.GetRandWeightedIndex(MyDef.box1_probability);
         MyDef.MechType mechType = MyDef.MechTypeArray[index];
         // UnityEngine.Random.Range with ints excludes the max, so the amount is in [box_rangeMin,
         // box_rangeMax - 1].
@@ -235,7 +235,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
         panel1_open(mechType, amount, myI18N.getLang("shop_box1"));
     }
     private void openBox2() {
-        int index = GarbeRix.GetRandPersonalityType(MyDef.box2_probability);
+        int index = MyUtils.GetRandWeightedIndex(MyDef.box2_probability);
         MyDef.MechType mechType = MyDef.MechTypeArray[index];
         int amount = UnityEngine.Random.Range(MyDef.box_rangeMin[1], MyDef.box_rangeMax[1]);
         if (myData.mechLevelDict[mechType] == 0){
@@ -249,7 +249,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
     private void openBox3() {
         // Both draws use the same table independently, so the two units can be the same type. In
         // that case its count receives both amounts, and the popup shows two entries.
-        int index1 = GarbeRix.GetRandPersonalityType(MyDef.box3_probability);
+        int index1 = MyUtils.GetRandWeightedIndex(MyDef.box3_probability);
         MyDef.MechType mechType1 = MyDef.MechTypeArray[index1];
         int amount1 = UnityEngine.Random.Range(MyDef.box_rangeMin[2], MyDef.box_rangeMax[2]);
         if (myData.mechLevelDict[mechType1] == 0){
@@ -259,7 +259,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
             myData.mechCount[mechType1] = myData.mechCount[mechType1] + amount1;
         }
 
-        int index2 = GarbeRix.GetRandPersonalityType(MyDef.box3_probability);
+        int index2 = MyUtils.GetRandWeightedIndex(MyDef.box3_probability);
         MyDef.MechType mechType2 = MyDef.MechTypeArray[index2];
         int amount2 = UnityEngine.Random.Range(MyDef.box_rangeMin[2], MyDef.box_rangeMax[2]);
         if (myData.mechLevelDict[mechType2] == 0){
@@ -271,7 +271,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
         panel2_open(mechType1, amount1, mechType2, amount2, myI18N.getLang("shop_box3"));
     }
     private void openBox4() {
-        int index1 = GarbeRix.GetRandPersonalityType(MyDef.box4_probability);
+        int index1 = MyUtils.GetRandWeightedIndex(MyDef.box4_probability);
         MyDef.MechType mechType1 = MyDef.MechTypeArray[index1];
         int amount1 = UnityEngine.Random.Range(MyDef.box_rangeMin[3], MyDef.box_rangeMax[3]);
         if (myData.mechLevelDict[mechType1] == 0){
@@ -281,7 +281,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
             myData.mechCount[mechType1] = myData.mechCount[mechType1] + amount1;
         }
 
-        int index2 = GarbeRix.GetRandPersonalityType(MyDef.box4_probability);
+        int index2 = MyUtils.GetRandWeightedIndex(MyDef.box4_probability);
         MyDef.MechType mechType2 = MyDef.MechTypeArray[index2];
         int amount2 = UnityEngine.Random.Range(MyDef.box_rangeMin[3], MyDef.box_rangeMax[3]);
         if (myData.mechLevelDict[mechType2] == 0){
@@ -293,7 +293,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
         panel2_open(mechType1, amount1, mechType2, amount2, myI18N.getLang("shop_box4"));
     }
     private void openBox5() {
-        int index1 = GarbeRix.GetRandPersonalityType(MyDef.box5_probability);
+        int index1 = MyUtils.GetRandWeightedIndex(MyDef.box5_probability);
         MyDef.MechType mechType1 = MyDef.MechTypeArray[index1];
         int amount1 = UnityEngine.Random.Range(MyDef.box_rangeMin[4], MyDef.box_rangeMax[4]);
         if (myData.mechLevelDict[mechType1] == 0){
@@ -303,7 +303,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
             myData.mechCount[mechType1] = myData.mechCount[mechType1] + amount1;
         }
         
-        int index2 = GarbeRix.GetRandPersonalityType(MyDef.box5_probability);
+        int index2 = MyUtils.GetRandWeightedIndex(MyDef.box5_probability);
         MyDef.MechType mechType2 = MyDef.MechTypeArray[index2];
         int amount2 = UnityEngine.Random.Range(MyDef.box_rangeMin[4], MyDef.box_rangeMax[4]);
         if (myData.mechLevelDict[mechType2] == 0){
@@ -472,7 +472,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
         } else {
             myData.shop_btn2_price = 10000000;
         }
-        box2_btn_text.text = GarbeRix.formatNumber(myData.shop_btn2_price);
+        box2_btn_text.text = MyUtils.formatNumber(myData.shop_btn2_price);
     }
 
     public void i18n()

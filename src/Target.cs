@@ -78,7 +78,7 @@ public class Target : MonoBehaviour
 
 
         TextMeshProUGUI text = moneyBar.transform.GetChild(0).GetComponent<TextMeshProUGUI>();
-        text.text = "+" + GarbeRix.formatMoney(money);
+        text.text = "+" + MyUtils.formatMoney(money);
         text.DOFade(0, 0.4f).SetDelay(0.5f);
 
 

@@ -283,16 +283,16 @@ public class UpMechPanel : MonoBehaviour
         niuText.text = ldm0.nextNiu;
         releaseButton_Text.text = myI18N.getLang("release");
         text11.text = myI18N.getLang("power");
-        text12.text = GarbeRix.formatNumber(ldm0.atk);
+        text12.text = MyUtils.formatNumber(ldm0.atk);
         text21.text = myI18N.getLang("speed");
-        text22.text = GarbeRix.format2dec(ldm0.spd);
+        text22.text = MyUtils.format2dec(ldm0.spd);
         text31.text = myI18N.getLang("bonus_power");
         text32.text = "x" + ldsm0.powerRate;
         MyDef.LevelDataMech ldm1;
         if (button_select == 0)
         {
             ldm1 = myDef.getLevelDataMech(myData.mechLevelDict[curMechType] + 1);
-            btn4_text.text = GarbeRix.formatNumber(ldm0.payMoney);
+            btn4_text.text = MyUtils.formatNumber(ldm0.payMoney);
             // A single level costs this level's payMoney; for 5 or 25 the table sums the range
             // from the current level.
             cur_price = ldm0.payMoney;
@@ -301,18 +301,18 @@ public class UpMechPanel : MonoBehaviour
         {
             ldm1 = myDef.getLevelDataMech(myData.mechLevelDict[curMechType] + 5);
             float sum = myDef.getLevelDataMech_payMoney(myData.mechLevelDict[curMechType], 5);
-            btn4_text.text = GarbeRix.formatNumber(sum);
+            btn4_text.text = MyUtils.formatNumber(sum);
             cur_price = sum;
         }
         else
         {
             ldm1 = myDef.getLevelDataMech(myData.mechLevelDict[curMechType] + 25);
             float sum = myDef.getLevelDataMech_payMoney(myData.mechLevelDict[curMechType], 25);
-            btn4_text.text = GarbeRix.formatNumber(sum);
+            btn4_text.text = MyUtils.formatNumber(sum);
             cur_price = sum;
         }
-        text13.text = "+" + GarbeRix.formatNumber(ldm1.atk - ldm0.atk);
-        text23.text = "+" + GarbeRix.format2dec(ldm1.spd - ldm0.spd);
+        text13.text = "+" + MyUtils.formatNumber(ldm1.atk - ldm0.atk);
+        text23.text = "+" + MyUtils.format2dec(ldm1.spd - ldm0.spd);
 
 
 

@@ -197,7 +197,7 @@ public class UpSpawnPanel : MonoBehaviour
         if (button_select == 0)
         {
             ldsp1 = myDef.getLevelDataSpawn(myData.spawnLevel + 1);
-            btn4_text.text = GarbeRix.formatNumber(ldsp0.payMoney);
+            btn4_text.text = MyUtils.formatNumber(ldsp0.payMoney);
             // One level costs this level's payMoney; larger steps sum the price over the range
             // starting at the current level.
             cur_price = ldsp0.payMoney;
@@ -206,19 +206,19 @@ public class UpSpawnPanel : MonoBehaviour
         {
             ldsp1 = myDef.getLevelDataSpawn(myData.spawnLevel + 5);
             float sum = myDef.getLevelDataSpawn_payMoney(myData.spawnLevel, 5);
-            btn4_text.text = GarbeRix.formatNumber(sum);
+            btn4_text.text = MyUtils.formatNumber(sum);
             cur_price = sum;
         }
         else
         {
             ldsp1 = myDef.getLevelDataSpawn(myData.spawnLevel + 25);
             float sum = myDef.getLevelDataSpawn_payMoney(myData.spawnLevel, 25);
-            btn4_text.text = GarbeRix.formatNumber(sum);
+            btn4_text.text = MyUtils.formatNumber(sum);
             cur_price = sum;
         }
         // Gains are target level minus current level; speed is shown with two decimals, the
         // maximum as a whole value.
-        text12.text = "+" + GarbeRix.format2dec(ldsp1.spawnSpeed - ldsp0.spawnSpeed);
+        text12.text = "+" + MyUtils.format2dec(ldsp1.spawnSpeed - ldsp0.spawnSpeed);
         text22.text = "+" + (ldsp1.spawnMax - ldsp0.spawnMax);
 
         // Stores the current spawner level data in the shared data.

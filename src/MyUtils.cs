@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GarbeRix
+public class MyUtils
 {
     public static string formatMoney(float num)
     {
@@ -79,8 +79,8 @@ public class GarbeRix
         return xx + fixName;
     }
 
-    /// 返回个性代号
-    public static int GetRandPersonalityType(int[] array)
+    /// Returns an index picked at random, each weighted by its value in array.
+    public static int GetRandWeightedIndex(int[] array)
     {
         int sum = 0;
         for (int i = 0; i < array.Length; i++)
