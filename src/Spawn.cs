@@ -8,7 +8,7 @@ public class Spawn : MonoBehaviour
     private MyDef.LevelDataSpawn levelDataSpawn;
 
 
-    private GameObject a1Rocket;    //石头
+    private GameObject a1Rock;    //石头
 
 
     float lastSpawnTime;
@@ -23,7 +23,7 @@ public class Spawn : MonoBehaviour
 
     void Start()
     {
-        a1Rocket = myData.itemPrefabAll[MyDef.ItemType.a1Rock];
+        a1Rock = myData.itemPrefabAll[MyDef.ItemType.a1Rock];
     }
 
 
@@ -48,13 +48,13 @@ public class Spawn : MonoBehaviour
             // Uses <=, so the item count can reach spawnMax + 1.
             if (myData.itemInstanceList.Count <= myData.LevelDataSpawn.spawnMax)
             {
-                spawnRocket();
+                spawnRock();
             }
         }
 
     }
 
-    public void spawnRocket()
+    public void spawnRock()
     {
         // Random rotation on all three axes so rocks do not look identical.
         float angleX = UnityEngine.Random.Range(0f, 360f);
@@ -63,7 +63,7 @@ public class Spawn : MonoBehaviour
         // 生成一个三维随机角度
         Quaternion randomRotation = Quaternion.Euler(new Vector3(angleX, angleY, angleZ));
 
-        GameObject go = Instantiate(a1Rocket, transform.position, randomRotation);
+        Instantiate(a1Rock, transform.position, randomRotation);
     }
 
 
