@@ -43,8 +43,8 @@ public class GivePanel : MonoBehaviour, IUnityAdsListener
     {
         myData = MyData.Instance;
         myI18N = MyI18N.Instance;
-        UI_MoneyBar = Resources.Load<GameObject>("UI/Money_Bar");
-        UI_DiamondBar = Resources.Load<GameObject>("UI/Diamond_Bar");
+        UI_MoneyBar = Resources.Load<GameObject>(R.UI_MoneyBar);
+        UI_DiamondBar = Resources.Load<GameObject>(R.UI_DiamondBar);
         button1 = transform.GetChild(0).GetComponent<Button>();
         button1_image = button1.transform.GetChild(0).GetComponent<Image>();
         button2 = transform.GetChild(1).GetComponent<Button>();

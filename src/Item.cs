@@ -67,7 +67,7 @@ public class Item : MonoBehaviour, IPointerClickHandler
     void Start()
     {
 
-        HP_Bar = Resources.Load<GameObject>("UI/HP_bar");
+        HP_Bar = Resources.Load<GameObject>(R.UI_HP_bar);
         TagPanel = GameObject.Find("Canvas/TagPanel");
 
         // HP is read in Start, so a damage call that arrives before this frame is overwritten.

@@ -39,8 +39,8 @@ public class Mech8 : MonoBehaviour
         int level = myData.mechLevelDict[mechType];
         levelDataMech = myDef.getLevelDataMech(level);
 
-        UI_MoneyBar = Resources.Load<GameObject>("UI/Money_Bar");
-        UI_DiamondBar = Resources.Load<GameObject>("UI/Diamond_Bar");
+        UI_MoneyBar = Resources.Load<GameObject>(R.UI_MoneyBar);
+        UI_DiamondBar = Resources.Load<GameObject>(R.UI_DiamondBar);
 
         TagPanel = GameObject.Find("Canvas/TagPanel");
     }

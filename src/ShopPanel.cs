@@ -75,7 +75,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
 
         canvasGroup = this.GetComponent<CanvasGroup>();
 
-        UI_ShopItemCell = Resources.Load<GameObject>("UI/ShopItemCell");
+        UI_ShopItemCell = Resources.Load<GameObject>(R.UI_ShopItemCell);
 
         // Child indices are fixed: 0 is the title, 1 is the close button, 3 and 4 are the
         // one-reward and two-reward popups.

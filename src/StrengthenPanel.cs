@@ -66,7 +66,7 @@ public class StrengthenPanel : MonoBehaviour
         // Children are found by index, so the order of children in the prefab must not change.
         CloseButton = transform.GetChild(2).gameObject.GetComponent<Button>();
         CloseButton.onClick.AddListener(Hide);
-        UI_StrengthItemCell = Resources.Load<GameObject>("UI/StrengthItem");
+        UI_StrengthItemCell = Resources.Load<GameObject>(R.UI_StrengthItemCell);
 
         rect = GetComponent<RectTransform>();
         var scale = rect.lossyScale;

@@ -30,8 +30,8 @@ public class Target : MonoBehaviour
         myI18N = MyI18N.Instance;
 
 
-        UI_MoneyBar = Resources.Load<GameObject>("UI/Money_Bar");
-        UI_DiamondBar = Resources.Load<GameObject>("UI/Diamond_Bar");
+        UI_MoneyBar = Resources.Load<GameObject>(R.UI_MoneyBar);
+        UI_DiamondBar = Resources.Load<GameObject>(R.UI_DiamondBar);
         TagPanel = GameObject.Find("Canvas/TagPanel");
     }
 
