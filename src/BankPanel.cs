@@ -80,7 +80,7 @@ public class BankPanel : MonoBehaviour
             text22.text = $"+{(int)(myData.bankMoneyBones * 100)}%";
             text23.text = "";
             text31.text = myI18N.getLang("bank_luck");
-            text32.text = $"{(int)(myData.bankLuck)}";
+            text32.text = $"{myData.bankLuck}";
             text33.text = "";
             button_text.text = myI18N.getLang("bank_sale");
             button.interactable = false;
@@ -97,8 +97,8 @@ public class BankPanel : MonoBehaviour
         text22.text = $"+{(int)(myData.bankMoneyBones * 100)}%";
         text23.text = $"+{(int) (nextBonus *100)}%";
         text31.text = myI18N.getLang("bank_luck");
-        text32.text = $"{(int)(myData.bankLuck)}";
-        text33.text = $"{(int)(nextBankLuck)}";
+        text32.text = $"{myData.bankLuck}";
+        text33.text = $"{nextBankLuck}";
         button_text.text = myI18N.getLang("bank_sale");
         button.interactable = true;
         //清除当前所有机甲，提升银行属性

@@ -243,7 +243,7 @@ public class LoginPanel : MonoBehaviour
         {
             // Offline earnings are capped at 24 hours; for example dps 2000 gives 2000 * 86400 /
             // 1000 = 172800.
-            lx_money = (float) (myData.dps * 3600 * 24 / 1000f);
+            lx_money = myData.dps * 3600 * 24 / 1000f;
         }
         else
         {

@@ -216,9 +216,9 @@ public class Mech6 : MonoBehaviour
             float midY = (startPos.y + destPos.y) / 2;
             float midZ = (startPos.z + destPos.z) / 2;
             //在x,y,z三个坐标上增加一个偏移量(具体数值根据自己的需求定义)
-            midX += ((float)UnityEngine.Random.value - 0.5f) * displace;
-            midY += ((float)UnityEngine.Random.value - 0.5f) * displace;
-            midZ += ((float)UnityEngine.Random.value - 0.5f) * displace;
+            midX += (UnityEngine.Random.value - 0.5f) * displace;
+            midY += (UnityEngine.Random.value - 0.5f) * displace;
+            midZ += (UnityEngine.Random.value - 0.5f) * displace;
             Vector3 midPos = new Vector3(midX, midY, midZ);
             //对左右两段再次进行偏移处理
             CollectLinPos(_linePosList, startPos, midPos, displace / 2);

@@ -457,8 +457,7 @@ public class MyData
         var itembean = this.myDef.ItemBeanDict[item.itemType];
         // Base ore money scaled by factory rate and bank bonus, each plus 1; e.g. 10 * (0.5 + 1) *
         // (0.2 + 1) = 18.
-        var dv = itembean.money * (this.levelDataFactory.mulMoneyRate + 1f) * (this.bankMoneyBones + 1f);
-        return dv;
+        return itembean.money * (this.levelDataFactory.mulMoneyRate + 1f) * (this.bankMoneyBones + 1f);
     }
     public void addMoney(float m)
     {
@@ -470,8 +469,7 @@ public class MyData
     public int targetDiamond(Item item)
     {
         var itembean = this.myDef.ItemBeanDict[item.itemType];
-        var d = itembean.diamond;
-        return d;
+        return itembean.diamond;
     }
     /// <summary>
     /// Power score: each mech adds its level plus stars times 13, or times 17 at 6 stars and up,
@@ -497,8 +495,8 @@ public class MyData
                 tmp += level1 * 17;
             }
         }
-        tmp += (int)(this.factoryLevel * 3);
-        tmp += (int)(this.spawnLevel);
+        tmp += this.factoryLevel * 3;
+        tmp += this.spawnLevel;
         this.dps = tmp;
     }
     /// <summary>

@@ -33,12 +33,12 @@ public class MyUtils
         float res = 0;
         if (num < 1000000)
         {
-            res = (float)num / 1000;
+            res = num / 1000;
             fixName = "K";
         }
         else if (num < 1000000000)
         {
-            res = (float)num / 1000000;
+            res = num / 1000000;
             fixName = "M";
         }
         else if (num < 1000000000000f)

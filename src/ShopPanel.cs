@@ -100,7 +100,7 @@ public class ShopPanel : MonoBehaviour, IUnityAdsListener
         // axes, which assumes uniform scaling.
         pos0 = new Vector3(Screen.width / 2, -rect.rect.height* realScaleRect.x / 2, 0);
         // Screen centre; a DOMove tween targets this world position.
-        pos1 = new Vector3((int)Screen.width / 2, (int)Screen.height / 2, 0);
+        pos1 = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         pos2 = new Vector3(Screen.width / 2, Screen.height + rect.rect.height * realScaleRect.x / 2, 0);
 
         openPanel1 = this.transform.GetChild(3).gameObject;
