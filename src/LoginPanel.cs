@@ -31,8 +31,8 @@ public class LoginPanel : MonoBehaviour
     TextMeshProUGUI title2;
 
     TextMeshProUGUI money_text;
-    Image dinamod_image;
-    TextMeshProUGUI dinamod_text;
+    Image diamond_image;
+    TextMeshProUGUI diamond_text;
 
     Button button;
     TextMeshProUGUI button_text;
@@ -74,8 +74,8 @@ public class LoginPanel : MonoBehaviour
         title2 = transform.GetChild(1).GetComponent<TextMeshProUGUI>();
         money_text = transform.GetChild(2).GetComponent<TextMeshProUGUI>();
 
-        dinamod_image = transform.GetChild(3).GetComponent<Image>();
-        dinamod_text = transform.GetChild(4).GetComponent<TextMeshProUGUI>();
+        diamond_image = transform.GetChild(3).GetComponent<Image>();
+        diamond_text = transform.GetChild(4).GetComponent<TextMeshProUGUI>();
 
 
         button = transform.GetChild(5).GetComponent<Button>();
@@ -187,19 +187,19 @@ public class LoginPanel : MonoBehaviour
         title2.text = myI18N.getLang("login_dl_text");
         if (dl_type == 0)
         {
-            dinamod_image.gameObject.SetActive(false);
-            dinamod_text.gameObject.SetActive(false);
+            diamond_image.gameObject.SetActive(false);
+            diamond_text.gameObject.SetActive(false);
             money_text.gameObject.SetActive(true);
 
             money_text.text = MyUtils.formatMoney(dl_money);
         }
         else
         {
-            dinamod_image.gameObject.SetActive(true);
-            dinamod_text.gameObject.SetActive(true);
+            diamond_image.gameObject.SetActive(true);
+            diamond_text.gameObject.SetActive(true);
             money_text.gameObject.SetActive(false);
 
-            dinamod_text.text = dl_diamond + "";
+            diamond_text.text = dl_diamond + "";
         }
 
         button_text.text = myI18N.getLang("login_button_text");
@@ -255,8 +255,8 @@ public class LoginPanel : MonoBehaviour
         title.text = myI18N.getLang("login_lx_title");
         title2.text = myI18N.getLang("login_lx_text");
         
-        dinamod_image.gameObject.SetActive(false);
-        dinamod_text.gameObject.SetActive(false);
+        diamond_image.gameObject.SetActive(false);
+        diamond_text.gameObject.SetActive(false);
         money_text.gameObject.SetActive(true);
 
         money_text.text = MyUtils.formatMoney(lx_money);
